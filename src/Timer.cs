@@ -37,6 +37,7 @@ public class Timer : MonoBehaviour
     {
         /// Make a copy of initial time
         InitialTime = TotalTimeInSecond;
+        DisplayTime();
     }
 
     // Update is called once per frame
@@ -52,7 +53,27 @@ public class Timer : MonoBehaviour
     void StartTimer()
     {
         TotalTimeInSecond -= Time.deltaTime;
+        DisplayTime();
 
+        // Time keeps dropping while unpaused, so OnTimeUp fires every frame until something sets
+        // Pause.
+        if(TotalTimeInSecond <= 0)
+        {
+            TimerText.text = "00:00";
+
+            if(OnTimeUp != null)
+            {
+                OnTimeUp();
+            }
+
+        }
+    }
+
+    /// <summary>
+    /// Shows the time left, so the given time is on screen before the countdown starts.
+    /// </summary>
+    void DisplayTime()
+    {
         // The cast comes before the division: 125.7 s gives minute 2 and second 5, shown as
         // "02:05".
         int minute = (int)TotalTimeInSecond / 60;
@@ -81,19 +102,6 @@ public class Timer : MonoBehaviour
         }
 
         TimerText.text = timer;
-
-        // Time keeps dropping while unpaused, so OnTimeUp fires every frame until something sets
-        // Pause.
-        if(TotalTimeInSecond <= 0)
-        {
-            TimerText.text = "00:00";
-
-            if(OnTimeUp != null)
-            {
-                OnTimeUp();
-            }
-
-        }
     }
 
     public void PauseGame()
