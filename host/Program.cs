@@ -28,11 +28,24 @@ public class Session
     {
         Engine.Reset();
         Application.persistentDataPath = savePath;
+        Directory.CreateDirectory(savePath);
         SystemInfo.deviceType = handheld ? DeviceType.Handheld : DeviceType.Desktop;
         Engine.RegisterScene(0, Scenes.Menu);
         Engine.RegisterScene(1, Scenes.Gameplay);
         SceneManager.LoadScene(0);
         Engine.LoadPending();
+        Frame();
+    }
+
+    /// <summary>One frame, and the first frame of a scene that it loads, as no input comes before it.</summary>
+    static void Frame()
+    {
+        int loads = Engine.SceneLoads;
+        Engine.Frame();
+        if (Engine.SceneLoads != loads)
+        {
+            Engine.Frame();
+        }
     }
 
     /// <summary>Runs one command and its frame; false once the game is to end.</summary>
@@ -49,16 +62,16 @@ public class Session
                 return false;
             case "press":
                 Engine.KeyDown(Key(words[1]));
-                Engine.Frame();
+                Frame();
                 Engine.KeyUp(Key(words[1]));
                 break;
             case "hold":
                 Engine.KeyDown(Key(words[1]));
-                Engine.Frame();
+                Frame();
                 break;
             case "release":
                 Engine.KeyUp(Key(words[1]));
-                Engine.Frame();
+                Frame();
                 break;
             case "click":
                 Button button = Find<Button>(words[1], words.Length > 2 ? int.Parse(words[2]) : 1);
@@ -66,7 +79,7 @@ public class Session
                 {
                     Engine.Call(button.onClick.Invoke);
                 }
-                Engine.Frame();
+                Frame();
                 break;
             case "type":
                 InputField field = Find<InputField>(words[1]);
@@ -74,7 +87,7 @@ public class Session
                 {
                     field.text = string.Join(" ", words.Skip(2));
                 }
-                Engine.Frame();
+                Frame();
                 break;
             case "stick":
                 Joystick stick = Find<Joystick>(words[1]);
@@ -83,16 +96,15 @@ public class Session
                     stick.Horizontal = Number(words[2]);
                     stick.Vertical = Number(words[3]);
                 }
-                Engine.Frame();
+                Frame();
                 break;
             case "wait":
                 for (int i = (int)Math.Round(Number(words[1]) / Engine.FrameTime); i > 0 && !Engine.QuitRequested; i--)
                 {
-                    Engine.Frame();
+                    Frame();
                 }
                 break;
             case "show":
-                Engine.Frame();
                 foreach (GameObject g in Engine.SceneObjects.Where(g => g.activeInHierarchy))
                 {
                     Text text = g.GetComponent<Text>();
@@ -101,15 +113,16 @@ public class Session
                         Console.WriteLine(g.name + ": " + text.text + (text.color.Equals(Color.black) ? "" : " " + text.color));
                     }
                 }
+                Frame();
                 break;
             case "pos":
-                Engine.Frame();
                 string name = string.Join(" ", words.Skip(1));
                 Transform named = Find<Transform>(name);
                 if (named != null)
                 {
                     Console.WriteLine(name + ": " + named.position);
                 }
+                Frame();
                 break;
             default:
                 Console.WriteLine("unknown command: " + words[0]);

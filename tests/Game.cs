@@ -23,6 +23,9 @@ public sealed class Game : IDisposable
         session = new Session(SaveFolder, handheld);
     }
 
+    /// <summary>All that this run has printed.</summary>
+    public string Output => output.ToString();
+
     /// <summary>Runs the commands and returns what they printed.</summary>
     public string Run(params string[] commands)
     {
@@ -41,8 +44,8 @@ public sealed class Game : IDisposable
         session = new Session(SaveFolder, SystemInfo.deviceType == DeviceType.Handheld);
     }
 
-    /// <summary>Plays the Nth preset level of the Intermediate list, and runs its first frame.</summary>
-    public void PlayPreset(int nth = 1) => Run("click Intermediate", "click LevelButton(Clone) " + nth, "wait 0.02");
+    /// <summary>Plays the Nth preset level of the Intermediate list.</summary>
+    public void PlayPreset(int nth = 1) => Run("click Intermediate", "click LevelButton(Clone) " + nth);
 
     /// <summary>Plays a custom level of that size, gold and time.</summary>
     public void PlayCustom(int rows, int columns, int quests, int gold = 1000, int time = 100)
@@ -51,7 +54,7 @@ public sealed class Game : IDisposable
         for (int i = 10; i != rows; i += Math.Sign(rows - i)) Run(rows > i ? "click RowsUp" : "click RowsDown");
         for (int i = 10; i != columns; i += Math.Sign(columns - i)) Run(columns > i ? "click ColumnsUp" : "click ColumnsDown");
         for (int i = 10; i != quests; i += Math.Sign(quests - i)) Run(quests > i ? "click QuestsUp" : "click QuestsDown");
-        Run("type CustomGold " + gold, "type CustomTime " + time, "click Play", "wait 0.02");
+        Run("type CustomGold " + gold, "type CustomTime " + time, "click Play");
     }
 
     public static string Text(string name) => Named(name).GetComponent<UnityEngine.UI.Text>().text;

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (not rebuilt): sound, animation, cameras and assets, all plain. A
-// source that plays prints one line naming the clip; a disabled one stays silent.
+// source that plays prints one line naming the clip; a disabled one stays silent, and so does
+// one at volume 0.
 using System;
 
 namespace UnityEngine
@@ -15,13 +16,15 @@ namespace UnityEngine
         public float volume = 1;
         public bool loop;
 
-        public void Play() => Sound(clip);
-        public void PlayOneShot(AudioClip clip) => Sound(clip);
-        public void PlayOneShot(AudioClip clip, float volumeScale) => Sound(clip);
+        public void Play() => Sound(clip, 1);
+        /// <summary>Play On Awake, on by default: a source switched on plays its clip again.</summary>
+        internal override void OnEnabled() => Sound(clip, 1);
+        public void PlayOneShot(AudioClip clip) => Sound(clip, 1);
+        public void PlayOneShot(AudioClip clip, float volumeScale) => Sound(clip, volumeScale);
 
-        void Sound(AudioClip played)
+        void Sound(AudioClip played, float volumeScale)
         {
-            if (enabled && played)
+            if (enabled && played && volume * volumeScale > 0)
             {
                 Console.WriteLine("[sound] " + played.name);
             }

@@ -129,7 +129,23 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        public bool enabled = true;
+        bool isEnabled = true;
+
+        public bool enabled
+        {
+            get => isEnabled;
+            set
+            {
+                bool enabling = value && !isEnabled;
+                isEnabled = value;
+                if (enabling)
+                {
+                    OnEnabled();
+                }
+            }
+        }
+
+        internal virtual void OnEnabled() { }
     }
 
     public class MonoBehaviour : Behaviour
