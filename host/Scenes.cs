@@ -189,6 +189,7 @@ public static class Scenes
         for (int i = 1; i <= 4; i++)
         {
             PurchasedItem slot = Make<PurchasedItem>("Slot" + i, inventory.transform);
+            slot.transform.localPosition = new Vector3(100 * i, 0, 0);
             slot.ItemID = -1;
             slot.ItemIcon = slot.gameObject.AddComponent<Image>();
             slot.AmountUI = Label("Slot" + i + "Amount", slot.transform);

@@ -25,6 +25,8 @@ public class ItemHolder : MonoBehaviour
     void Start()
     {
         _nameUI.text = _name;
+        // The AudioManager comes from the menu scene, so no Inspector field can hold it.
+        AudioManager = FindObjectOfType<AudioManager>();
     }
     public void BuyButton()
     {
