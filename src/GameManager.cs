@@ -344,6 +344,8 @@ public class GameManager : MonoBehaviour
         PlayerInstance.GetComponent<CharacterMovement>().canMove = false;
         AbilityManager.GetComponent<AbilityManager>().canCastSkill = false;
         SetupTimer(true);
+        // The gameplay state sets canMove again each frame, so time itself stops until Resume.
+        Time.timeScale = 0;
     }
 
     public void Resume()
