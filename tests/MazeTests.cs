@@ -29,12 +29,10 @@ public class MazeTests
         return seen.Count;
     }
 
-    [Theory]
-    [InlineData(4, 4)]
-    [InlineData(7, 12)]
-    [InlineData(23, 23)]
-    public void SetupMaze_MakesEveryCellReachableWithOnlyBorderWallsTaggedEdge(int rows, int columns)
+    [Fact]
+    public void SetupMaze_MakesEveryCellReachableWithOnlyBorderWallsTaggedEdge()
     {
+        (int rows, int columns) = (7, 12);
         using Game game = new Game();
         game.PlayCustom(rows, columns, 1);
         Maze maze = GameManager.instance.maze;

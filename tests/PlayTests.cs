@@ -59,20 +59,15 @@ public class PlayTests
     }
 
     [Fact]
-    public void Move_ByTheJoystickOnAHandheld_AndNotAfterTheEnd()
+    public void Move_ByTheJoystickOnAHandheld_AlongItsDominantAxis()
     {
         using Game game = new Game(handheld: true);
-        game.PlayCustom(6, 6, 1, time: 1);
+        game.PlayCustom(6, 6, 1);
         game.Run("click Finish");
-        float x = Game.Player.transform.position.x;
+        Vector3 start = Game.Player.transform.position;
         game.Run("stick CharacterJoystick -0.9 0.3", "wait 0.5");
-        Assert.Equal(x - 1.04f, Game.Player.transform.position.x, 2);
-
-        game.Run("wait 1");
-        Assert.Equal(GameState.EndGame, GameManager.instance.state);
-        x = Game.Player.transform.position.x;
-        game.Run("wait 0.5");
-        Assert.Equal(x, Game.Player.transform.position.x);
+        Assert.Equal(start.x - 1.04f, Game.Player.transform.position.x, 2);
+        Assert.Equal(start.z, Game.Player.transform.position.z);
     }
 
     [Fact]

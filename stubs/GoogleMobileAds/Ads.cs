@@ -24,8 +24,7 @@ namespace GoogleMobileAds.Api
 
     public enum AdPosition
     {
-        Top,
-        Bottom
+        Top
     }
 
     public class BannerView
@@ -52,7 +51,9 @@ namespace GoogleMobileAds.Api
     {
         bool loaded;
         public event EventHandler<EventArgs> OnAdLoaded;
+#pragma warning disable CS0067 // every request is filled here, so none fails to load
         public event EventHandler<AdErrorEventArgs> OnAdFailedToLoad;
+#pragma warning restore CS0067
         public event EventHandler<EventArgs> OnAdOpening;
         public event EventHandler<AdErrorEventArgs> OnAdFailedToShow;
         public event EventHandler<Reward> OnUserEarnedReward;

@@ -21,11 +21,9 @@ namespace UnityEngine
         public static implicit operator bool(Object o) => Alive(o) != null;
         public override bool Equals(object other) => other is Object o ? this == o : other == null && !this;
         public override int GetHashCode() => base.GetHashCode();
-        public override string ToString() => name;
 
-        public static T Instantiate<T>(T original) where T : Object => Engine.Clone(original, null, null, null);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => Engine.Clone(original, null, position, rotation);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => Engine.Clone(original, parent, null, Quaternion.identity);
+        public static T Instantiate<T>(T original, Transform parent) where T : Object => Engine.Clone(original, parent, default, Quaternion.identity);
         public static void Destroy(Object obj) => Engine.Destroy(obj, 0f);
         public static void Destroy(Object obj, float t) => Engine.Destroy(obj, t);
         public static void DontDestroyOnLoad(Object target) => Engine.Root(target).keep = true;

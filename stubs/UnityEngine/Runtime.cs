@@ -104,9 +104,7 @@ namespace UnityEngine
 
     public enum DeviceType
     {
-        Unknown,
         Handheld,
-        Console,
         Desktop
     }
 
