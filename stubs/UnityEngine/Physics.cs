@@ -23,13 +23,13 @@ namespace UnityEngine
     {
         internal static HashSet<(Collider trigger, Collider other)> touching = new HashSet<(Collider, Collider)>();
 
-        static IEnumerable<Collider> Colliders() => Engine.components.OfType<Collider>().Where(c => !c.destroyed && c.gameObject.activeInHierarchy && !c.gameObject.IsAsset);
+        static IEnumerable<Collider> Colliders() => Engine.components.OfType<Collider>().Where(Engine.InScene);
 
         public static Collider[] OverlapSphere(Vector3 position, float radius) => Colliders().Where(c => c.Touches(position, radius)).ToArray();
 
         internal static void Step()
         {
-            List<Rigidbody> bodies = Engine.components.OfType<Rigidbody>().Where(r => !r.destroyed && r.gameObject.activeInHierarchy && !r.gameObject.IsAsset).ToList();
+            List<Rigidbody> bodies = Engine.components.OfType<Rigidbody>().Where(Engine.InScene).ToList();
             foreach (Rigidbody body in bodies)
             {
                 body.transform.position += body.velocity * Time.deltaTime;
