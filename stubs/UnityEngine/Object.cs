@@ -10,7 +10,6 @@ namespace UnityEngine
     public class Object
     {
         internal bool destroyed;
-        internal long order = Engine.NextOrder();
         string objectName;
 
         public virtual string name { get => objectName; set => objectName = value; }
