@@ -75,21 +75,20 @@ public class EntireMapControl : MonoBehaviour
 
     private void CameraControl() {
 
-        // && binds tighter than ||, so the keyboard path ignores the bounds and only the joystick
-        // is clamped. Translate is in local space; the z check assumes the camera looks down, so
-        // local up maps to world z.
-        if (CallCameraMove("CameraUp") || mapJoystick.Vertical > 0f && camera.gameObject.transform.position.z < yMax) {
+        // Keys and joystick alike stop at the bounds. Translate is in local space; the z check
+        // assumes the camera looks down, so local up maps to world z.
+        if ((CallCameraMove("CameraUp") || mapJoystick.Vertical > 0f) && camera.gameObject.transform.position.z < yMax) {
             camera.gameObject.transform.Translate(new Vector3(0, 1f, 0) * Time.deltaTime * CameraSpeed);
         }
-        if (CallCameraMove("CameraDown") || mapJoystick.Vertical < 0f && camera.gameObject.transform.position.z > yMin)
+        if ((CallCameraMove("CameraDown") || mapJoystick.Vertical < 0f) && camera.gameObject.transform.position.z > yMin)
         {
             camera.gameObject.transform.Translate(new Vector3(0, -1f, 0) * Time.deltaTime * CameraSpeed);
         }
-        if (CallCameraMove("CameraLeft") || mapJoystick.Horizontal < 0f && camera.gameObject.transform.position.x > xMin)
+        if ((CallCameraMove("CameraLeft") || mapJoystick.Horizontal < 0f) && camera.gameObject.transform.position.x > xMin)
         {
             camera.gameObject.transform.Translate(new Vector3(-1, 0f, 0) * Time.deltaTime * CameraSpeed);
         }
-        if (CallCameraMove("CameraRight") || mapJoystick.Horizontal > 0f && camera.gameObject.transform.position.x < xMax)
+        if ((CallCameraMove("CameraRight") || mapJoystick.Horizontal > 0f) && camera.gameObject.transform.position.x < xMax)
         {
             camera.gameObject.transform.Translate(new Vector3(1, 0f, 0) * Time.deltaTime * CameraSpeed);
         }

@@ -210,15 +210,15 @@ public class GameManager : MonoBehaviour
             }
         }
 
-        // SetupGameplayState runs once, then moves to GameplayState; GameplayState and EndGame
-        // reapply their flags every frame.
+        // SetupGameplayState runs once, lets the player move and cast, then moves to GameplayState,
+        // which leaves the flags to Pause and Resume; EndGame reapplies its flags every frame.
         switch (state)
         {
             case GameState.ItemPurchasingState:
                 if (AudioManager != null)
                 {
                     // audioManager is only assigned here, so the purchase state must run before
-                    // the setup state and Result use it.
+                    // the setup state uses it; Result plays nothing without it.
                     audioManager = AudioManager.GetComponent<AudioManager>();
                     audioManager.StopPlayingBackgroundMusic();
                 }
@@ -231,12 +231,12 @@ public class GameManager : MonoBehaviour
                 {
                     audioManager.PlayMusic(audioManager.audioCollection.ingameBackgroundMusic);
                 }
+                PlayerInstance.GetComponent<CharacterMovement>().canMove = true;
+                AbilityManager.GetComponent<AbilityManager>().canCastSkill = true;
                 state = GameState.GameplayState;
                 
                 break;
             case GameState.GameplayState:
-                PlayerInstance.GetComponent<CharacterMovement>().canMove = true;
-                AbilityManager.GetComponent<AbilityManager>().canCastSkill = true;
                 break;
             case GameState.EndGame:
                 PlayerInstance.GetComponent<CharacterMovement>().canMove = false;
@@ -265,7 +265,10 @@ public class GameManager : MonoBehaviour
     private void Result(bool isWin)
     {
         state = GameState.EndGame;
-        audioManager.StopPlayingBackgroundMusic();
+        if (audioManager != null)
+        {
+            audioManager.StopPlayingBackgroundMusic();
+        }
 
         NotificationPanel.SetActive(true);
         if (SceneController != null)
@@ -278,11 +281,17 @@ public class GameManager : MonoBehaviour
         if (!isWin)
         {
             NotificationPanel.GetComponent<NotificationPanel>().NotificationPanelActive(2, 0);
-            audioManager.PlayOneShotMusic(audioManager.audioCollection.loseSound);
+            if (audioManager != null)
+            {
+                audioManager.PlayOneShotMusic(audioManager.audioCollection.loseSound);
+            }
         }
         else
         {
-            audioManager.PlayOneShotMusic(audioManager.audioCollection.winSound);
+            if (audioManager != null)
+            {
+                audioManager.PlayOneShotMusic(audioManager.audioCollection.winSound);
+            }
             //calculate the stars 
             float TimeRemaining = Timer.GetComponent<Timer>().TotalTimeInSecond;
             float InitialTime = Timer.GetComponent<Timer>().InitialTime;
@@ -305,9 +314,9 @@ public class GameManager : MonoBehaviour
                 starsGained = 3;
             }
 
-            if(starsGained > 0)
+            if(starsGained > 0 && SceneController != null)
             {
-                // starsGained is always 1 to 3 here.
+                // starsGained is always 1 to 3 here; with no SceneController the level keeps none.
                 SceneController.GetComponent<SceneController>().GetStar(starsGained, maze.row, maze.column);
             }
 
@@ -344,7 +353,7 @@ public class GameManager : MonoBehaviour
         PlayerInstance.GetComponent<CharacterMovement>().canMove = false;
         AbilityManager.GetComponent<AbilityManager>().canCastSkill = false;
         SetupTimer(true);
-        // The gameplay state sets canMove again each frame, so time itself stops until Resume.
+        // Time itself stops too, until the panel's resume sets it back to 1.
         Time.timeScale = 0;
     }
 

@@ -63,11 +63,12 @@ public class GoogleMobileRewardAdsScript : MonoBehaviour
                              + args.Message);
     }
     /// <summary>
-    /// No new ad is loaded here, so after one view the option stays backed by a used ad.
+    /// A shown ad can't be shown again, so the next one is loaded for the option.
     /// </summary>
     public void HandleRewardedAdClosed(object sender, EventArgs args)
     {
         print("HandleRewardedAdClosed event received");
+        LoadRewardAd();
     }
     public void HandleUserEarnedReward(object sender, Reward args)
     {

@@ -106,6 +106,7 @@ public class LevelSelection : MonoBehaviour
             buttonScript.time = dataList[i].TotalGivenTime;
             buttonScript.quests = dataList[i].NumberOfQuest;
             buttonScript.achievedStars = dataList[i].AchievedStar;
+            buttonScript.mode = mode;
             
             totalStars += dataList[i].AchievedStar;
             
@@ -116,11 +117,10 @@ public class LevelSelection : MonoBehaviour
                 buttonScript.GoldenStars()[j].SetActive(true);
             }
 
-            // Set inside the loop, so an empty list leaves the previous text.
-            totalStarsUI.UpdateText(totalStars + "/" + dataList.Count * 3);
             buttonScript.sceneController = sceneController;
             Buttons.Add(button);
         }
+        totalStarsUI.UpdateText(totalStars + "/" + dataList.Count * 3);
     }
 
     /// <summary>

@@ -40,7 +40,7 @@ public class LevelSelectionButton : MonoBehaviour
 
     public void EnterGameplay()
     {
-        // mode is set on the prefab or in the Inspector; CreateButton does not assign it.
+        // mode is the list's mode, which CreateButton assigns.
         sceneController.PassData(row, column, gold, time, quests, achievedStars, mode);
         sceneController.LoadGameplay();
     }

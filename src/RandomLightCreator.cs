@@ -24,8 +24,11 @@ public class RandomLightCreator : Ability
 
     public override void Activate()
     {
-        // There is no empty check here; once amount reaches Count, Range(0, 0) returns 0 and the
-        // draw repeats index 0.
+        // Tiles lit this cycle sit at the end of the list; once all are lit, a new cycle begins.
+        if (amount == Positions.Count)
+        {
+            amount = 0;
+        }
         int RandomIndex = UnityEngine.Random.Range(0, Positions.Count - amount);
         if (prefab)
         {

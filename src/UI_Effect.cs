@@ -8,9 +8,12 @@ using UnityEngine.UI;
 /// </summary>
 public class UI_Effect : MonoBehaviour
 {
+    Color OriginalColor;
+
     // Start is called before the first frame update
     void Start()
     {
+        OriginalColor = GoldManager.instance.TotalGoldUI.color;
         GoldManager.instance.OnNotEnoughGold += OnNotEnoughGoldNotification;
 
     }
@@ -29,12 +32,10 @@ public class UI_Effect : MonoBehaviour
 
     void OnNotEnoughGoldNotification()
     {
-        // The colour is saved first so it can be put back afterward.
-        Color TempColor = GoldManager.instance.TotalGoldUI.color;
-
+        // The colour saved at Start is put back afterward, so a refusal during the red keeps it.
         GoldManager.instance.TotalGoldUI.color = Color.red;
 
-        StartCoroutine(NotificationIsOver(TempColor));
+        StartCoroutine(NotificationIsOver(OriginalColor));
     }
 
     IEnumerator NotificationIsOver(Color color)

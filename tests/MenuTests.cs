@@ -42,6 +42,8 @@ public class MenuTests
         Assert.Contains("QuestCount: 0/3", shown);
         Assert.Equal(8, GameManager.instance.maze.row);
         Assert.Equal(3, GameObject.FindObjectOfType<QuestCreator>().Quests.Count);
+        game.Run("press Escape", "click Advanced", "click LevelButton(Clone) 1");
+        Assert.Equal((18, Mode.Advanced), (GameManager.instance.maze.row, SceneController.instance.mode));
     }
 
     [Fact]

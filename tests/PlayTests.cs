@@ -112,8 +112,8 @@ public class PlayTests
         Vector3 start = Position("MinimapCamera");
         Assert.Equal("EntireMap", Game.Named("MinimapCamera").GetComponent<Camera>().targetTexture.name);
 
-        game.Run("hold UpArrow", "wait 0.48", "release UpArrow");
-        Assert.Equal(start.z + 5, Position("MinimapCamera").z, 1);
+        game.Run("hold UpArrow", "wait 0.18", "release UpArrow");
+        Assert.Equal(start.z + 2, Position("MinimapCamera").z, 1);
         game.Run("stick MapJoystick 1 0", "wait 3", "stick MapJoystick 0 0");
         Assert.InRange(Position("MinimapCamera").x, 7, 7.2f);
         game.Run("press Keypad0");
@@ -129,11 +129,12 @@ public class PlayTests
     {
         using Game game = new Game();
         game.PlayCustom(6, 6, 1);
-        game.Run("click Finish", "press P");
+        game.Run("click BuyBomb", "click Finish", "press P");
         float time = Time;
         Vector3 position = Game.Player.transform.position;
-        Assert.Contains("Result: Paused", game.Run("hold D", "wait 1", "show"));
+        Assert.Contains("Result: Paused", game.Run("hold D", "press Keypad1", "wait 1", "show"));
         Assert.Equal((time, position), (Time, Game.Player.transform.position));
+        Assert.Equal(1, Game.Named("Ability1").GetComponent<AbilityButton>().amount);
 
         game.Run("click PanelButton", "wait 1");
         Assert.True(Game.Player.transform.position.x > position.x + 1);

@@ -90,6 +90,9 @@ public class ShopTests
 
         game.Run("click WatchAd");
         Assert.InRange(Gold, 200, 1599);
+        float first = Gold;
+        game.Run("click WatchAd");
+        Assert.InRange(Gold, first + 100, first + 1499);
     }
 
     [Fact]
