@@ -105,7 +105,7 @@ public class GameManager : MonoBehaviour
         }
     }
 
-    private void SetupAbililtyManager()
+    private void SetupAbilityManager()
     {
         AbilityManager.GetComponent<AbilityManager>().Player = PlayerInstance;
         if (AudioManager != null)
@@ -224,7 +224,7 @@ public class GameManager : MonoBehaviour
                 }
                 break;
             case GameState.SetupGameplayState:
-                SetupAbililtyManager();
+                SetupAbilityManager();
                 InventoryObject.SetActive(false);
                 SetupTimer(false);
                 if (AudioManager != null)
