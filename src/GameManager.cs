@@ -202,7 +202,7 @@ public class GameManager : MonoBehaviour
                 PauseButton.GetComponent<Button>().onClick.Invoke();
             }
         }
-        if (Input.GetKeyDown((KeyCode)Enum.Parse(typeof(KeyCode), "Escape")))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             if (SceneController)
             {
