@@ -10,7 +10,7 @@ public class GambleSkill : Ability
     public override void Activate()
     {
         Timer timer = Timer.instance;
-        QuestCreator questCreator = GameManager.instance.questCreator.GetComponent<QuestCreator>();
+        QuestCreator questCreator = GameManager.instance.questCreator;
         // Range with int bounds excludes the max, so this yields 0 or 1, an even split.
         int RandomInt = UnityEngine.Random.Range(0, 2);
         if(RandomInt == 1)

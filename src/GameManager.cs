@@ -329,7 +329,7 @@ public class GameManager : MonoBehaviour
 
         if (questCreator != null)
         {
-            questCreator.GetComponent<QuestCreator>().OnAllQuestsFound -= GameCompleted;
+            questCreator.OnAllQuestsFound -= GameCompleted;
         }
 
     }

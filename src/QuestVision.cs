@@ -18,7 +18,7 @@ public class QuestVision : Ability
 
     private void Start()
     {
-        questCreator = GameManager.instance.questCreator.GetComponent<QuestCreator>(); 
+        questCreator = GameManager.instance.questCreator; 
         for (int i = 0; i < questCreator.Quests.Count; i++)
         {
             Positions.Add(questCreator.Quests[i].transform.position);
