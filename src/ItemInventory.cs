@@ -102,9 +102,8 @@ public class ItemInventory : MonoBehaviour
                 }
             }
             // The list order is changed to match the new positions on screen.
-            GameObject temporary = item;
             PurchasedItemHolders.Remove(item);
-            PurchasedItemHolders.Add(temporary);
+            PurchasedItemHolders.Add(item);
 
 
         }
